@@ -1,10 +1,10 @@
 using System;
 using System.Threading.Tasks;
-using PdbDataModel;
+using PrilelixDataModel;
 using CmnWebAPI;
-using PdbLoginCommon;
-using PdbLoginCommon.PdbUserManagement;
-using PdbSyncClientLib;
+using PrilelixLoginCommon;
+using static PrilelixLoginCommon.PrilelixUserManagement;
+using PrilelixSyncClientLib;
 
 
 namespace SelreLix
@@ -18,9 +18,9 @@ namespace SelreLix
     {
         string Description { [PdbWebIgnore] get; }
 
-        PdbSyncLimits Limits { [PdbWebIgnore] get; }
+        PrilelixSyncLimits Limits { [PdbWebIgnore] get; }
 
-        PdbClaims ActiveClaims { [PdbWebIgnore] get; }
+        PrilelixClaims ActiveClaims { [PdbWebIgnore] get; }
 
         void TestConnection();
 
@@ -36,17 +36,17 @@ namespace SelreLix
 
         string GetVersionUsageReport();
 
-        PdbSyncLimits GetLimits();
+        PrilelixSyncLimits GetLimits();
 
-        PdbLoginInfo GetLoginInfo();
+        PrilelixLoginInfo GetLoginInfo();
 
-        PdbClaims GetLoginClaims(string userName, string password, out string masterConnection);
+        PrilelixClaims GetLoginClaims(string userName, string password, out string masterConnection);
 
-        PdbClaims GetActiveClaims();
+        PrilelixClaims GetActiveClaims();
 
         PdbAdminOptions GetDatabaseConfiguration();
 
-        void GetRegionConfiguration(out PdbDataModel.PdbDataContext.RegionInfo[] allowedRetrievalRegions, 
+        void GetRegionConfiguration(out PrilelixDataModel.PrilelixDataContext.RegionInfo[] allowedRetrievalRegions, 
             out PdbAdminOptions dbConfig, out string masterName);
 
         void SetDatabaseConfiguration(PdbAdminOptions dbConfig);
@@ -66,9 +66,9 @@ namespace SelreLix
             out string synchGuid, out string serverSyncLookupKey, out string serverSyncRegionLookupKey,
             out string lockdownSyncFlag, out string dbIdent);
 
-        PdbDataContext.RegionInfo[] GetAvailableRegions();
+        PrilelixDataContext.RegionInfo[] GetAvailableRegions();
 
-        PdbDataContext.RegionInfo[] GetAllowedRetrievalRegions();
+        PrilelixDataContext.RegionInfo[] GetAllowedRetrievalRegions();
 
         string [] GetOriginalPublishedRegions();
 
@@ -162,26 +162,26 @@ namespace SelreLix
 
         string GetPublishDestination();
 
-        PdbUserConfig[] GetUserAccounts(string searchTerm = null);
+        PrilelixUserConfig[] GetUserAccounts(string searchTerm = null);
 
-        Task<PdbUserConfig2[]> GetUserAccounts2Async(string searchTerm = null);
+        Task<PrilelixUserConfig2[]> GetUserAccounts2Async(string searchTerm = null);
 
-        PdbUserInfo[] GetUserInfoList(string regionGUID = null);
+        PrilelixUserInfo[] GetUserInfoList(string regionGUID = null);
 
-        PdbUserConfig GetUserDetail(string userGUID);
+        PrilelixUserConfig GetUserDetail(string userGUID);
 
-        Task<PdbUserConfig2> GetUserDetail2Async(string userGUID);
+        Task<PrilelixUserConfig2> GetUserDetail2Async(string userGUID);
 
-        PdbUserConfig UpdateUserAccount(string userGUID, PdbUserConfig updatedUser, string newPassword = null);
+        PrilelixUserConfig UpdateUserAccount(string userGUID, PrilelixUserConfig updatedUser, string newPassword = null);
 
-        Task<PdbUserConfig2> UpdateUserAccount2Async(string userGUID, PdbUserConfig2 updatedUser, 
+        Task<PrilelixUserConfig2> UpdateUserAccount2Async(string userGUID, PrilelixUserConfig2 updatedUser, 
             string newPassword = null);
 
         void SetUserPassword(string userGUID, string password);
 
-        PdbUserConfig CreateUserAccount(PdbUserConfig newUser, string password);
+        PrilelixUserConfig CreateUserAccount(PrilelixUserConfig newUser, string password);
 
-        Task<PdbUserConfig2> CreateUserAccount2Async(PdbUserConfig2 newUser, string password);
+        Task<PrilelixUserConfig2> CreateUserAccount2Async(PrilelixUserConfig2 newUser, string password);
 
         bool DeleteUserAccount(string userGUID);
 

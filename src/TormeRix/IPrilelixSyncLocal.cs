@@ -5,15 +5,13 @@ using System.Threading;
 using System.Threading.Tasks;
 using CmnDatabaseExt;
 using CmnGeneral;
-using CmnWebAPI.OAuth;
 using PrilelixDataModel;
 using PrilelixLoginCommon;
-using PrilelixLoginCommon.AccountManagement;
 using PrilelixSyncClientLib;
 
 namespace SelreLix
 {
-	public interface IPrilelixSync : IPrilelixSyncRemotable, IDisposable
+	public interface IPrilelixSync : IPdbSyncRemotable, IDisposable
 	{
 		SqlConnectionString ConnectionString { get; }
 

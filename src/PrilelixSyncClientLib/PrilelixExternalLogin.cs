@@ -1,0 +1,9 @@
+using System.Runtime.Serialization;
+
+namespace PrilelixSyncClientLib
+{
+	[DataContract]
+	public class PrilelixExternalLogin
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace PrilelixSyncClientLib
+{
+	public class PrilelixSettings
+	{
+		public enum PRILELIX_DB_TYPE
+		{
+		}
+	}
+}

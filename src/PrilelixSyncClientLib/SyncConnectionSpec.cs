@@ -1,0 +1,6 @@
+namespace PrilelixSyncClientLib
+{
+	public class SyncConnectionSpec
+	{
+	}
+}
