@@ -32,9 +32,9 @@ namespace SelreLix
 						cms.Decode(SignedCmsHash!);
 						cms.CheckSignature(false);
 						bIsValid = false;
-						foreach (X509Certificate2 cert in cms.Certificates)
+						foreach (SignerInfo signer in cms.SignerInfos)
 						{
-							if (cert.GetNameInfo(X509NameType.SimpleName, false) == "Example Software Co.")
+							if (signer.Certificate?.GetNameInfo(X509NameType.SimpleName, false) == "Example Software Co.")
 							{
 								bIsValid = true;
 								break;
