@@ -12,6 +12,12 @@ if (args.Length < 4)
 	return 1;
 }
 
+if (Environment.GetEnvironmentVariable("PRILELIX_USER_KEY") == null)
+{
+	using (RSA userKey = RSA.Create(PublishedUpdates.RSA_KEY_SIZE))
+		Environment.SetEnvironmentVariable("PRILELIX_USER_KEY", userKey.ExportRSAPrivateKeyPem());
+}
+
 PrilelixUserConfig2 user = new PrilelixUserConfig2 { UserNameClearText = args[0], FullNameClearText = args[1] };
 Console.WriteLine($"Encrypted user name: {user.UserName}");
 using (MemoryStream stream = new MemoryStream())

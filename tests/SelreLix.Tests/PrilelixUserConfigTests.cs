@@ -1,4 +1,7 @@
+using System;
 using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
 using PrilelixLoginCommon;
 using Xunit;
 
@@ -19,6 +22,7 @@ namespace SelreLix.Tests
 				clearText.SetValue(config, value);
 				Assert.Equal(value, clearText.GetValue(config));
 				Assert.NotEqual(value, stored.GetValue(config));
+				Assert.Equal(value, Encoding.UTF8.GetString(UserKeySetting.Key.Decrypt(Convert.FromBase64String((string)stored.GetValue(config)!), RSAEncryptionPadding.Pkcs1)));
 
 				clearText.SetValue(config, "");
 				Assert.Equal("", clearText.GetValue(config));
